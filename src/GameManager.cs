@@ -1,0 +1,12 @@
+using UnityEngine;
+
+public class GameManager : MonoBehaviour {
+
+	void Start () {
+	
+	}
+
+	void Update () {
+	
+	}
+}
