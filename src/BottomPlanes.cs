@@ -35,6 +35,15 @@ public class BottomPlanes : MonoBehaviour {
         // from the previous one.
         currentNo = currentNo + Random.Range(1, 3);
 
+        // Planes that have passed behind the camera go back to the pool.
+        for (int i = 0; i < transform.childCount; i++)
+        {
+            if (transform.GetChild(i).position.z < Camera.main.transform.position.z - 10)
+            {
+                transform.GetChild(i).gameObject.SetActive(false);
+            }
+        }
+
         randomNo = GenrateNext();
 
 

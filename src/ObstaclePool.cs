@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections;
-using UnityEngine.UI;
 using System;
 
 /// <summary>
@@ -236,7 +235,7 @@ public class ObstaclePool : MonoBehaviour {
 	
 	IEnumerator Phase_2(){
 		phase = 2;
-		phaseUIL.text = "Phase" + phase;
+		phaseUIL.text = "Phase " + phase;
 		yield return new WaitForSeconds(30f);
 		StartCoroutine ("Phase_3");
 	}
@@ -368,7 +367,7 @@ public class ObstaclePool : MonoBehaviour {
 	
 	IEnumerator Phase_15(){
 		phase = 15;
-		phaseUIL.text = "Phase" + phase;
+		phaseUIL.text = "Phase " + phase;
 		yield return new WaitForSeconds(30f);
 		StartCoroutine ("Phase_16");
 	}

@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections;
-using UnityEngine.UI;
 
 /// <summary>
 /// A pooled obstacle or stone; its behaviour depends on its tag. For "obstacle_obj", children 0 and
@@ -33,6 +32,11 @@ public class ObstacleScript : MonoBehaviour {
 		// Moves by a fixed amount per frame, not scaled by deltaTime, so the speed depends on
 		// frame rate.
 		transform.position+=Vector3.back*PlayerController.playerSpeed;
+		// Untouched, it goes back to the pool once well behind the camera; a hit one has its
+		// collider off and waits for Reposition.
+		if (GetComponent<Collider>().enabled && transform.position.z < Camera.main.transform.position.z - 10) {
+			gameObject.SetActive (false);
+		}
 	}
 	void OnTriggerEnter(Collider col){
 		// If an Object(Car-like in actual game) with tag "obstacle_obj" collides with player it will change into interactive gameObject.
@@ -131,9 +135,10 @@ public class ObstacleScript : MonoBehaviour {
 	
 	IEnumerator RotateObj(){
 		yield return new WaitForSeconds (rotateWaitTime);
-		// The target is the current angle plus the offset; Update then eases toward it, covering
-		// 4% of the remaining gap per frame.
-		angle2 = transform.localEulerAngles + ang;
+		// The turn starts from the current angle toward it plus the offset; Update eases it,
+		// covering 4% of the remaining gap per frame.
+		angle1 = transform.localEulerAngles;
+		angle2 = angle1 + ang;
 		_rotate = true;
 	}
 }

@@ -11,7 +11,10 @@ public class PlaneColor : MonoBehaviour {
 	void Start() {
 		mat = GetComponent<Renderer> ().material;
 		color = mat.color;
+	}
 
+	// Starts again each time BottomPlanes hands the plane out.
+	void OnEnable() {
 		StartCoroutine ("NextColor");
 	}
 

@@ -97,6 +97,7 @@ public class PlayerController : MonoBehaviour {
 
 	public void GameOver(){
 		_gameOver = true;
+		StartCoroutine ("GameOverIE");
 		uIManager.GameOver ();
 		Camera.main.GetComponent<CameraController> ().GameOver ();
 		playerDummy.GameOver ();
