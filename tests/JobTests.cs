@@ -125,4 +125,122 @@ public class JobTests
 		Play.Run("wait 40");
 		Assert.Equal(.42f, PlayerController.playerSpeed, 3);
 	}
+
+	[Fact]
+	public void ObstaclesComeAtTheLanesAndPhasesTurnCameraGravityAndBringStones ()
+	{
+		Play.Start("game");
+		Assert.Contains("Phase 0", Play.Run("wait 1"));
+		Play.Until(() => Play.Ahead("obstacle_obj") != null, 3);
+		Assert.Equal(0, Play.Angle(Play.Ahead("obstacle_obj")) % 30);
+		Assert.Contains("Phase 1", Play.Run("wait 1"));
+		Assert.Contains("Phase 2", Play.Run("wait 30"));
+		Assert.Contains("Phase 3", Play.Run("wait 30"));
+		Assert.Null(Play.Ahead("obstacle_stone"));
+		string status = Play.Run("wait 30.5");
+		Assert.Contains("Phase 4", status);
+		Assert.Contains("gravity (-4.91, -8.5, 0)", status);
+		Play.Until(() => Play.Ahead("obstacle_stone") != null, 30);
+		Transform lighting = Levels.pool.lighting.transform;
+		Play.Until(() => lighting.childCount > 0, 2);
+		Play.Until(() => lighting.childCount == 0, 5);
+	}
+
+	[Fact]
+	public void ObstacleMetBreaksAndGoesBackAndStoneEndsTheGame ()
+	{
+		Play.Start("game");
+		Play.Run("wait 1");
+		Play.Until(() => Play.Ahead("obstacle_obj") != null, 3);
+		GameObject obstacle = Play.Ahead("obstacle_obj");
+		Play.SteerTo(obstacle);
+		Transform piece = obstacle.transform.GetChild(2).GetChild(0);
+		Play.Until(() => obstacle.transform.GetChild(2).gameObject.activeSelf, 3);
+		Assert.False(obstacle.transform.GetChild(0).gameObject.activeSelf);
+		Assert.Contains("sounds played: obstacle_break", Play.Run("wait 0.5"));
+		Assert.True(piece.localPosition.z > 2);
+		Play.Until(() => !obstacle.activeSelf, 3);
+		Assert.Equal(Vector3.zero, piece.localPosition);
+		Assert.True(piece.GetComponent<Rigidbody>().isKinematic);
+
+		Play.HitByStone();
+		Transform player = Levels.player.transform;
+		Assert.False(player.GetChild(0).gameObject.activeSelf);
+		Assert.True(player.GetChild(5).gameObject.activeSelf && player.GetChild(6).gameObject.activeSelf);
+		Assert.EndsWith("stone_collision", Play.Run("wait 0.1").Split('\n').First(l => l.StartsWith("sounds")));
+	}
+
+	[Fact]
+	public void GameOverShowsTheScoreKeepsABeatenMaxAndGoesHome ()
+	{
+		Play.Start("game");
+		PlayerPrefs.SetInt("maxScore", 999999);
+		Host.Start(2);
+		Play.HitByStone();
+		Assert.Contains("GAME OVER  ", Play.Run("wait 0.1"));
+		Assert.False(Levels.ui.scoreUIL.gameObject.activeSelf);
+		Assert.True(Levels.player.transform.GetChild(3).GetComponent<TrailRenderer>().enabled);
+		Play.Run("wait 0.2");
+		Assert.False(Levels.player.transform.GetChild(3).GetComponent<TrailRenderer>().enabled);
+		Assert.False(GameObject.Find("player_dummy").transform.GetChild(0).GetComponent<TrailRenderer>().enabled);
+		Assert.Contains("GAME OVER " + Levels.ui.scoreUIL.text + " Max Score: 999999", Play.Run("wait 1.4"));
+		Assert.InRange(PlayerController.playerSpeed, 0, .04f);
+		Assert.Equal(999999, PlayerPrefs.GetInt("maxScore"));
+		Assert.StartsWith("level home_page (1)", Play.Run("wait 2.5"));
+
+		PlayerPrefs.SetInt("maxScore", 1);
+		Play.Run("press StartPlay");
+		Play.HitByStone();
+		string score = Levels.ui.scoreUIL.text;
+		Assert.Contains("GAME OVER " + score + " Max Score: " + score, Play.Run("wait 1.7"));
+		Assert.Equal(int.Parse(score), PlayerPrefs.GetInt("maxScore"));
+	}
+
+	[Fact]
+	public void CamerasFollowAndEaseToEachPhaseAndTheSecondCopies ()
+	{
+		Play.Start("game", seed: 2);
+		Transform main = Camera.main.transform, second = GameObject.Find("secondry_camera").transform;
+		Assert.Contains("camera roll 0, offset (0, 0.5, -6)", Play.Run("wait 1"));
+		Play.Run("wait 91.2");
+		Assert.InRange(main.localEulerAngles.z, 331, 359);
+		Assert.Contains("camera roll 330, offset (0, 0.5, -6)", Play.Run("wait 3"));
+		Assert.Contains("camera roll 0, offset (0.5, 0.8, -6)", Play.Run("wait 30"));
+		Assert.Equal(main.position.x, second.position.x);
+		Assert.Equal(main.position.y, second.position.y);
+		Assert.Equal(main.localEulerAngles, second.localEulerAngles);
+	}
+
+	[Fact]
+	public void SparkPoolTurnsOnItsSparksInTurn ()
+	{
+		Play.Start("game");
+		Transform sparks = GameObject.Find("SparkPool").transform;
+		Play.Run("press GetSpark");
+		Assert.True(sparks.GetChild(0).gameObject.activeSelf);
+		Assert.False(sparks.GetChild(1).gameObject.activeSelf);
+		Play.Run("press GetSpark");
+		Assert.True(sparks.GetChild(1).gameObject.activeSelf);
+	}
+
+	[Fact]
+	public void InventoryEquipsAttachesShowsAndSwapsItems ()
+	{
+		Play.Start("character");
+		string status = Play.Run("wait 0.1");
+		Assert.Contains("slot_Head: Helmet\n", status);
+		Assert.Contains("slot_RightHand: Sword\n", status);
+		Assert.Contains("point_Head carries helmet", status);
+		Assert.Null(GameObject.Find("character").GetComponent<EquipItems>());
+		InvGameItem[] worn = Enum.GetValues<InvBaseItem.Slot>().Select(Levels.equipment.GetItem).ToArray();
+		Play.Run("click EquipRandomItem");
+		Assert.NotEqual(worn, Enum.GetValues<InvBaseItem.Slot>().Select(Levels.equipment.GetItem).ToArray());
+
+		status = Play.Run("click slot_Head");
+		Assert.Contains("in hand: Helmet", status);
+		Assert.DoesNotContain("point_Head carries", status);
+		status = Play.Run("click storage_2");
+		Assert.Contains("storage_2: Helmet\n", status);
+		Assert.Contains("in hand: nothing", status);
+	}
 }

@@ -55,6 +55,17 @@ static class Play
 
 	static float Mathf360 (float a) { return (float)Math.Round(a) % 360; }
 
+	/// <summary>Steers to each stone that comes until one ends the game.</summary>
+	public static void HitByStone ()
+	{
+		Until(() =>
+		{
+			GameObject stone = Ahead("obstacle_stone");
+			if (stone != null && Angle(stone) != Angle(Levels.player.gameObject)) SteerTo(stone);
+			return Levels.player.IsGameOver();
+		}, 300);
+	}
+
 	/// <summary>Presses the arrow keys that turn the player to the lane of o.</summary>
 	public static void SteerTo (GameObject o)
 	{
