@@ -7,20 +7,20 @@ using System.Collections;
 /// </summary>
 public class AutoFade : MonoBehaviour {
 
-	private static AutoFade m_Instance;
+	private static AutoFade fading;	// the fade that runs, if any
 	public Color overlay;
 
 	/// <summary>
 	/// A call while a fade runs is ignored.
 	/// </summary>
 	public static void LoadLevel(int level, float fadeOutTime, float fadeInTime, Color color){
-		if (m_Instance != null) {
+		if (fading != null) {
 			return;
 		}
 		GameObject go = new GameObject ("AutoFade");
 		DontDestroyOnLoad (go);
-		m_Instance = go.AddComponent<AutoFade> ();
-		m_Instance.StartCoroutine (m_Instance.Fade (level, fadeOutTime, fadeInTime, color));
+		fading = go.AddComponent<AutoFade> ();
+		fading.StartCoroutine (fading.Fade (level, fadeOutTime, fadeInTime, color));
 	}
 
 	IEnumerator Fade(int level, float fadeOutTime, float fadeInTime, Color color){

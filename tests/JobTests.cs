@@ -84,8 +84,9 @@ public class JobTests
 	public void PlayTapFadesOutLoadsTheGameAndFadesIn ()
 	{
 		Play.Start("home_page");
-		Play.Run("press PlayTap", "press PlayTap");
+		Play.Run("press PlayTap");
 		Assert.Contains("level home_page (1), fade 0.", Play.Run("wait 0.3"));
+		Play.Run("press PlayTap");
 		Assert.Contains("level game (2), fade 0.", Play.Run("wait 0.4"));
 		Assert.StartsWith("level game (2)\n", Play.Run("wait 0.5"));
 		Assert.Null(GameObject.Find("AutoFade"));

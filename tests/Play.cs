@@ -51,9 +51,8 @@ static class Play
 		return null;
 	}
 
-	public static float Angle (GameObject o) { return Mathf360(o.transform.localEulerAngles.z); }
-
-	static float Mathf360 (float a) { return (float)Math.Round(a) % 360; }
+	/// <summary>The turn about z in whole degrees, 0 to 359.</summary>
+	public static float Angle (GameObject o) { return (float)Math.Round(o.transform.localEulerAngles.z) % 360; }
 
 	/// <summary>Steers to each stone that comes until one ends the game.</summary>
 	public static void HitByStone ()

@@ -21,7 +21,7 @@ namespace UnityEngine
 		static HashSet<(Collider, Collider)> touching = new HashSet<(Collider, Collider)>();
 		static Dictionary<(Type, string, int), MethodInfo> methods = new Dictionary<(Type, string, int), MethodInfo>();
 
-		/// <summary>Starts afresh in that level; nothing of an earlier run stays, DontDestroyOnLoad objects neither.</summary>
+		/// <summary>Starts afresh in that level: no object or routine of an earlier run stays, DontDestroyOnLoad ones neither; saved prefs do.</summary>
 		public static void Start (int index)
 		{
 			foreach (GameObject go in objects.ToArray()) if (go.transform.parent == null) Remove(go);
