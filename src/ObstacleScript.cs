@@ -135,10 +135,11 @@ public class ObstacleScript : MonoBehaviour {
 	
 	IEnumerator RotateObj(){
 		yield return new WaitForSeconds (rotateWaitTime);
-		// The turn starts from the current angle toward it plus the offset; Update eases it,
-		// covering 4% of the remaining gap per frame.
+		// The turn starts from the angle the obstacle stands at.
 		angle1 = transform.localEulerAngles;
-		angle2 = angle1 + ang;
+		// The target is the current angle plus the offset; Update then eases toward it, covering
+		// 4% of the remaining gap per frame.
+		angle2 = transform.localEulerAngles + ang;
 		_rotate = true;
 	}
 }
