@@ -102,8 +102,8 @@ public class BgPool : MonoBehaviour {
 	}
 
 	GameObject GetType_bl(){
-		// If no black piece is free, child 0 is reused.
-		int ch =0;
+		// If no black piece is free, the first black piece is reused.
+		int ch =noOf_wh;
 		for (int i =noOf_wh; i< noOf_wh+noOf_bl; i++) {
 			if(!transform.GetChild(i).gameObject.activeInHierarchy){
 				ch = i;

@@ -172,7 +172,7 @@ public class ObstaclePool : MonoBehaviour {
 	//Route-Building Functions
 	public int GetNewObstacle(){
 		while (true) {
-			if(transform.GetChild(randomNo).gameObject.activeInHierarchy == false){
+			if(randomNo < obstacleCount && transform.GetChild(randomNo).gameObject.activeInHierarchy == false){
 				break;
 			}
 			randomNo = UnityEngine.Random.Range(0,obstacleCount);
@@ -180,13 +180,12 @@ public class ObstaclePool : MonoBehaviour {
 		return randomNo;
 	}
 	/// <summary>
-	/// Stones are children 10 to 18. The loop starts from the current randomNo, which may be an
-	/// inactive obstacle index rather than a stone, and it spins forever if that slot is busy and
-	/// every stone is active.
+	/// Stones are children 10 to 18. The loop keeps the current randomNo only if it is a free
+	/// stone, and it spins forever if every stone is active.
 	/// </summary>
 	public int GetNewStone(){
 		while (true) {
-			if(transform.GetChild(randomNo).gameObject.activeInHierarchy == false){
+			if(randomNo >= 10 && transform.GetChild(randomNo).gameObject.activeInHierarchy == false){
 				break;
 			}
 			randomNo = UnityEngine.Random.Range(10,19);

@@ -59,7 +59,8 @@ public class PlayerController : MonoBehaviour {
 			playerAngle += Vector3.back*30 ;
 		}
 
-		if (Input.GetMouseButtonDown (0)) {
+		// A touch also comes as a click of button 0; the touch loop below takes it.
+		if (Input.GetMouseButtonDown (0) && Input.touchCount == 0) {
 			GetInput (Input.mousePosition);
 		}
 

@@ -9,7 +9,7 @@ public class SparkPool : MonoBehaviour {
 	public void GetSpark() {
 		transform.GetChild(i).gameObject.SetActive(true);
 		i++;
-		i = i% (transform.childCount-1);
+		i = i% transform.childCount;
 	}
 
 }

@@ -90,6 +90,6 @@ public class ThunderAnimLoopScript : MonoBehaviour {
             currentFrame = 0;
         }
 
-        thunderMat.SetTexture(0, AnimationTextures[currentFrame]);
+        thunderMat.mainTexture = AnimationTextures[currentFrame];
     }
 }

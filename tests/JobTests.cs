@@ -144,6 +144,9 @@ public class JobTests
 		Play.Until(() => Play.Ahead("obstacle_stone") != null, 30);
 		Transform lighting = Levels.pool.lighting.transform;
 		Play.Until(() => lighting.childCount > 0, 2);
+		Material bolt = lighting.GetChild(0).GetComponent<Renderer>().material;
+		Play.Run("wait 0.5");
+		Assert.StartsWith("bolt_", bolt.mainTexture.name);
 		Play.Until(() => lighting.childCount == 0, 5);
 	}
 

@@ -120,23 +120,22 @@ namespace UnityEngine
 
 	public class Texture2D : Texture { }
 
-	/// <summary>Named colours and numbered textures; color is "_Color".</summary>
+	/// <summary>Named colours and a main texture; color is "_Color".</summary>
 	public class Material : Object
 	{
 		Dictionary<string, Color> colors = new Dictionary<string, Color>();
-		Dictionary<int, Texture> textures = new Dictionary<int, Texture>();
 
 		public Material () { }
 		public Material (Material source)
 		{
 			name = source.name;
 			colors = new Dictionary<string, Color>(source.colors);
-			textures = new Dictionary<int, Texture>(source.textures);
+			mainTexture = source.mainTexture;
 		}
 
 		public Color color { get { return GetColor("_Color"); } set { SetColor("_Color", value); } }
 		public Color GetColor (string name) { Color c; colors.TryGetValue(name, out c); return c; }
 		public void SetColor (string name, Color value) { colors[name] = value; }
-		public void SetTexture (int nameID, Texture value) { textures[nameID] = value; }
+		public Texture mainTexture;
 	}
 }

@@ -53,7 +53,12 @@ namespace UnityEngine
 
 		public static void Key (KeyCode key) { Input.keys.Add(key); }
 		public static void Tap (float x, float y) { Input.mouse = true; Input.mousePosition = new Vector3(x, y, 0); }
-		public static void TouchBegan (float x, float y) { Input.touches.Add(new Touch { position = new Vector2(x, y), phase = TouchPhase.Began }); }
+		/// <summary>As on a device, where a touch is also reported as a click of mouse button 0 by default.</summary>
+		public static void TouchBegan (float x, float y)
+		{
+			Input.touches.Add(new Touch { position = new Vector2(x, y), phase = TouchPhase.Began });
+			Tap(x, y);
+		}
 
 		/// <summary>One frame: Start, physics, Update, coroutines, then destroys and a level swap.</summary>
 		public static void Frame ()
