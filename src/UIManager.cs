@@ -56,7 +56,7 @@ public class UIManager : MonoBehaviour {
 	
 	private Skybox skyBox;
 
-	private bool _homePage; // The home page is the scene where the info, play, setting apper by default
+	private bool _playScene; // Off on the home page, the scene where the info, play, setting apper by default
 	#endregion
 	
 	#region PLAY SCENE
@@ -306,9 +306,9 @@ public class UIManager : MonoBehaviour {
 				break;
 		}
 
-		if(Application.loadedLevelName == "home_page") _homePage = false; //Home Page Scene
+		if(Application.loadedLevelName == "home_page") _playScene = false; //Home Page Scene
 		else {
-			_homePage = true;
+			_playScene = true;
 			playerDummy = GameObject.Find("player_dummy").GetComponent<PlayerDummy>(); 
 		}
 		
@@ -324,12 +324,12 @@ public class UIManager : MonoBehaviour {
 	{
 		//Animation and Gameplay on play scene
 
-		if (!playerController.IsGameOver() && _homePage) {
+		if (!playerController.IsGameOver() && _playScene) {
 			//Get the score from playerDummy each  frame
 			score = playerDummy.GetScore(); 
 		}
 
-		if (_homePage) 
+		if (_playScene) 
 			scoreUIL.text = ""+ score;
 
 		menu.transform.localPosition = Vector3.SmoothDamp(menu.transform.localPosition, otherPos, ref v, 0.1f);
