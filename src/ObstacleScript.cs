@@ -97,10 +97,10 @@ public class ObstacleScript : MonoBehaviour {
 		
 	}
 
-	public void RotateObject(float t2,Vector3 a2){
-		//Use to start the Rotating in RotateObj after the Time t2.
-		rotateWaitTime = t2;
-		ang = a2;
+	public void RotateObject(float waitTime,Vector3 angle){
+		//Use to start the Rotating in RotateObj after the Time waitTime.
+		rotateWaitTime = waitTime;
+		ang = angle;
 		StartCoroutine ("RotateObj");
 	}
 	
