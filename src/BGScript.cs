@@ -27,8 +27,6 @@ public class BGScript : MonoBehaviour {
 		}
 		// Sorting by z makes the list head the rearmost piece, which Update recycles.
 		backgroundPart = backgroundPart.OrderBy (t=>t.position.z).ToList ();
-		for (int i =0; i< backgroundPart.Count; i++){
-		}
 		firstChild = backgroundPart.FirstOrDefault ();
 	}
 	
